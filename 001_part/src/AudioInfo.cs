@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class AudioInfo {
+	public AudioClip audioClip;
+	public float audioVolume;
+}
