@@ -137,4 +137,17 @@ public class GameTests {
 		Program.Click ("PheonixBilling.ShopActive");
 		Assert.False (GameObject.Find ("Shop"));
 	}
+
+	[Fact]
+	public void PaidPacksCreditTheirCoins ()
+	{
+		Program.StartScene ();
+		SoomlaStore.paid = true;
+		Program.Click ("PheonixBilling.BuyItem 250_coins_for_5");
+		Assert.Equal (1250f, PlayerPrefs.GetFloat ("Coins"));
+		Program.Click ("PheonixBilling.BuyItem 750_coins_for_15");
+		Assert.Equal (2000f, PlayerPrefs.GetFloat ("Coins"));
+		Program.Click ("PheonixBilling.BuyItem 1500_coins_for_35");
+		Assert.Equal (3000f, PlayerPrefs.GetFloat ("Coins"));
+	}
 }

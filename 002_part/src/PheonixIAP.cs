@@ -11,7 +11,7 @@ public class PheonixIAP : IStoreAssets
 	public static VirtualCurrencyPack COINS_250_FOR_5 =new VirtualCurrencyPack(
 		"Get 250 coins for 5 dollars",                            
 		"250 coins for 5 dollars",                                
-		"coins_250",                              
+		COINS_250_ID,                              
 		250,                											
 		"coin_currency_ID",                                                  
 		new PurchaseWithMarket ("250_coins_for_5", 5)             
@@ -24,7 +24,7 @@ public class PheonixIAP : IStoreAssets
 	public static VirtualCurrencyPack COINS_750_FOR_15 = new VirtualCurrencyPack(
 		"750 Coins",                            
 		"750 coins for 15 dollars",                                    
-		"coins_750",                         
+		COINS_750_ID,                         
 		750,                        
 		"coin_currency_ID",                                                  
 		new PurchaseWithMarket ("750_coins_for_15", 15)       
@@ -33,7 +33,7 @@ public class PheonixIAP : IStoreAssets
 	public static VirtualCurrencyPack COINS_1500_FOR_24 = new VirtualCurrencyPack(
 		"1000 Coins",                            
 		"1000 coins for 24 dollars",                                     
-		"coins_1000",                         
+		COINS_1000_ID,                         
 		1000,                                      
 		"coin_currency_ID",                                                 
 		new PurchaseWithMarket("1500_coins_for_35", 35)            
