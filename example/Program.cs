@@ -1,7 +1,6 @@
 // The Unity player's part for these scripts: builds the lobby scene in code, runs Awake, Start and the
 // frames, and takes typed lines as button clicks ("UserData.AddCoins 250 true 5", "wait 2").
 using System;
-using System.Collections;
 using System.Linq;
 using System.Reflection;
 using Soomla.Store;
@@ -72,20 +71,11 @@ public static class Program {
 		Send ("Start");
 	}
 
-	// Calls the message on the behaviours of every active object; a returned coroutine runs through.
+	// Sends the message to every active object.
 	static void Send (string message)
 	{
-		foreach (MonoBehaviour behaviour in GameObject.sceneObjects.Where (g => g.activeInHierarchy).SelectMany (g => g.GetComponents<MonoBehaviour> ()).ToList ()) {
-			MethodInfo method = behaviour.GetType ().GetMethod (message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
-			if (method != null)
-				Run (method.Invoke (behaviour, null));
-		}
-	}
-
-	public static void Run (object returned)
-	{
-		if (returned is IEnumerator coroutine)
-			while (coroutine.MoveNext ()) { }
+		foreach (GameObject gameObject in GameObject.sceneObjects.Where (g => g.activeInHierarchy).ToList ())
+			gameObject.SendMessage (message);
 	}
 
 	// Lets game time pass in frames of 0.02 s scaled by Time.timeScale.

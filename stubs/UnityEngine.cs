@@ -1,8 +1,10 @@
 // A plain stand-in for the Unity engine, which is not on these machines and is not rebuilt: only the
 // members that the game's scripts, the start in example/ and the tests call. It draws, plays and loads nothing.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine {
 	public class Object {
@@ -23,8 +25,7 @@ namespace UnityEngine {
 				copy.gameObject = clone;
 				clone.components.Add (copy);
 			}
-			foreach (Component copy in clone.components)
-				copy.GetType ().GetMethod ("Awake", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)?.Invoke (copy, null);
+			clone.SendMessage ("Awake");
 			return clone;
 		}
 
@@ -54,6 +55,16 @@ namespace UnityEngine {
 		public T GetComponent<T> () { return components.OfType<T> ().FirstOrDefault (); }
 
 		public T[] GetComponents<T> () { return components.OfType<T> ().ToArray (); }
+
+		// Calls the method on each MonoBehaviour of this object; a returned coroutine runs through at once.
+		public void SendMessage (string methodName)
+		{
+			foreach (MonoBehaviour behaviour in GetComponents<MonoBehaviour> ()) {
+				MethodInfo method = behaviour.GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
+				if (method != null && method.Invoke (behaviour, null) is IEnumerator coroutine)
+					while (coroutine.MoveNext ()) { }
+			}
+		}
 
 		public T AddComponent<T> () where T : Component, new ()
 		{

@@ -33,7 +33,7 @@ public class GameTests {
 		Assert.Equal ("0", PlayerPrefs.GetString ("LastCollection"));
 		Lobby second = new GameObject ("Lobby").AddComponent<Lobby> ();
 		second.userDataPrefab = GameObject.Find ("Lobby").GetComponent<Lobby> ().userDataPrefab;
-		Program.Run (second.Start ());
+		second.gameObject.SendMessage ("Start");
 		Assert.Single (GameObject.sceneObjects, g => g.name == "UserData(Clone)");
 		Assert.Same (Profile ().gameObject, second.userData);
 	}
