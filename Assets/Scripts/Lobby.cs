@@ -84,7 +84,7 @@ public class Lobby : MonoBehaviour {
 		int min =  59-timeDeduction.Minutes;
 		int hour = 1-timeDeduction.Hours;
 		
-		string timerData = 0 + hour.ToString ();
+		string timerData = "0" + hour.ToString ();
 		if (min < 10)
 			timerData += " : 0" + min.ToString ();
 		else

@@ -24,7 +24,7 @@ public class UserData : MonoBehaviour {
 	/// </summary>
 	void Awake ()
 	{
-		cointexts = GameObject.Find ("CoinText").GetComponent<Text>() as Text;
+		cointexts = GameObject.Find ("CoinText").GetComponent<Text>();
         Debug.Log("hhh");
 		DontDestroyOnLoad (transform.gameObject);
 		
@@ -59,7 +59,7 @@ public class UserData : MonoBehaviour {
 	public void Update ()
 	{
 		if (cointexts == null)
-			cointexts = GameObject.Find ("CoinText").GetComponent<Text>() as Text;
+			cointexts = GameObject.Find ("CoinText").GetComponent<Text>();
 		else
 			cointexts.text = fluxCoins.ToString ("n2");
 
@@ -69,7 +69,7 @@ public class UserData : MonoBehaviour {
 			fluxCoins = Mathf.MoveTowards (fluxCoins, coins, incrementMuliplier * Time.deltaTime);
 			coinText.text = fluxCoins.ToString ("n2");
 			if (cointexts == null)
-				cointexts = GameObject.Find ("CoinText").GetComponent<Text>() as Text;
+				cointexts = GameObject.Find ("CoinText").GetComponent<Text>();
 			else
 				cointexts.text = fluxCoins.ToString ("n2");
 
@@ -133,7 +133,7 @@ public class UserData : MonoBehaviour {
 		coinText.text = fluxCoins.ToString ("n2");
 		
 		if (cointexts == null)
-			cointexts = GameObject.Find ("CoinText").GetComponent<Text>() as Text;
+			cointexts = GameObject.Find ("CoinText").GetComponent<Text>();
 		if (cointexts != null)
 			cointexts.text = fluxCoins.ToString ("n2");
 		
