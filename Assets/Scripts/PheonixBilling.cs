@@ -1,6 +1,5 @@
 using Soomla;
 using Soomla.Store;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class PheonixBilling:MonoBehaviour
@@ -33,36 +32,21 @@ public class PheonixBilling:MonoBehaviour
 		//add coins here when item is purchased
 
 		string itemPurchased = pvi.ID;
-		if (itemPurchased != null) {
-			// Maps market product IDs to a case index; an ID not listed here leaves the saved
-			// balance unchanged.
-			Dictionary<string, int> dictionary1 = new Dictionary<string, int>(3);
-			dictionary1.Add("250_coins_for_5", 0);
-			dictionary1.Add("750_coins_for_15", 1);
-			dictionary1.Add("1500_coins_for_35", 2);
-			Dictionary<string, int> dictionary = dictionary1;
-			int num;
-			if (dictionary.TryGetValue(itemPurchased, out num)) {
-				// Each case adds its pack's coins to the saved balance and returns, e.g. 100 coins
-				// plus the 250 pack saves 350.
-				switch (num)
-				{
-				case 0:
-					PlayerPrefs.SetFloat("Coins", coins +250f );
-					return;
-				
-				case 1:
-					PlayerPrefs.SetFloat("Coins", coins +750f );
-					return;
-				
-				case 2:
-					PlayerPrefs.SetFloat("Coins", coins +1000f );
-
-					return;
-				
-
-				}
-			}
+		// Each case adds its pack's coins to the saved balance and returns, e.g. 100 coins
+		// plus the 250 pack saves 350. An ID not listed here leaves the saved balance unchanged.
+		switch (itemPurchased)
+		{
+		case "250_coins_for_5":
+			PlayerPrefs.SetFloat("Coins", coins +250f );
+			return;
+		
+		case "750_coins_for_15":
+			PlayerPrefs.SetFloat("Coins", coins +750f );
+			return;
+		
+		case "1500_coins_for_35":
+			PlayerPrefs.SetFloat("Coins", coins +1000f );
+			return;
 		}
 
 	}
