@@ -48,10 +48,10 @@ public class UserData : MonoBehaviour {
 		
 		// The bar width is the fraction of the current level's span times 148.5: with experience
 		// 1500, last level at 1000 and next at 2000, it is 500 / 1000 * 148.5 = 74.25.
-		float tempX = experience - lastLevelExperience;
-		float tempY = experienceToLevel - lastLevelExperience;
-		float tempZ = tempX / tempY * 148.5f;
-		expBar.transform.localScale = new Vector3 (tempZ, expBar.transform.localScale.y, expBar.transform.localScale.z);
+		float experienceInLevel = experience - lastLevelExperience;
+		float levelSpan = experienceToLevel - lastLevelExperience;
+		float barWidth = experienceInLevel / levelSpan * 148.5f;
+		expBar.transform.localScale = new Vector3 (barWidth, expBar.transform.localScale.y, expBar.transform.localScale.z);
 		
 		UpdateUserInfo ();
 	}
@@ -122,10 +122,10 @@ public class UserData : MonoBehaviour {
 		
 		UpdateUserInfo ();
 
-		float tempX = experience - lastLevelExperience;
-		float tempY = experienceToLevel - lastLevelExperience;
-		float tempZ = tempX / tempY * 148.5f;
-		expBar.transform.localScale = new Vector3 (tempZ, expBar.transform.localScale.y, expBar.transform.localScale.z);
+		float experienceInLevel = experience - lastLevelExperience;
+		float levelSpan = experienceToLevel - lastLevelExperience;
+		float barWidth = experienceInLevel / levelSpan * 148.5f;
+		expBar.transform.localScale = new Vector3 (barWidth, expBar.transform.localScale.y, expBar.transform.localScale.z);
 	}
 
 	public void UpdateUserInfo ()
