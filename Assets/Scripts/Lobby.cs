@@ -34,8 +34,7 @@ public class Lobby : MonoBehaviour {
 		
 		if (lastCollection == 0) {
 			// The default DateTime is the earliest date, so the first reward is ready at once.
-			DateTime collectTime = new DateTime ();
-			lastCollection = collectTime.ToBinary ();
+			lastCollection = new DateTime ().ToBinary ();
 			PlayerPrefs.SetString ("LastCollection", lastCollection.ToString ());
 		}
 		
