@@ -29,7 +29,6 @@ public class PheonixBilling:MonoBehaviour
 		Debug.Log ("The item purchased .. " + pvi.Description);
 		// A balance that was never saved reads as 0, so a first purchase starts from zero.
 		float coins = PlayerPrefs.GetFloat ("Coins");
-		//add coins here when item is purchased
 
 		string itemPurchased = pvi.ID;
 		// Each case adds its pack's coins to the saved balance and returns, e.g. 100 coins
